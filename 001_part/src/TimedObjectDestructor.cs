@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class TimedObjectDestructor : MonoBehaviour
+{
+	public TimedObjectDestructor() {
+		this.timeOut = 1.0f;
+	}
+
+	public virtual void Awake() {
+		// The delay is in seconds and counts from Awake.
+		this.Invoke("DestroyNow", this.timeOut);
+	}
+
+	public virtual void DestroyNow() {
+		if (this.detachChildren) {
+			// Detached children survive this object's destruction.
+			this.transform.DetachChildren();
+		}
+		Object.DestroyObject(this.gameObject);
+	}
+
+	public virtual void Main() {}
+}
