@@ -3,6 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public partial class CreateShield : MonoBehaviour
 {
+	public GameObject bubbleShield;
+	public Transform player;
+	public AudioClip bubbleSound;
+	bool canSpawn;
+	GameObject cloneBubble;
+	float timeUntilNextSpawn;
+
 	public CreateShield() {
 		this.canSpawn = true;
 	}

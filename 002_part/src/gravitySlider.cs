@@ -7,10 +7,10 @@ private float gravityBoost;
 	void Start () {
 	
 	slider = this.GetComponent<UISlider>();
+		// OnValueChange below updates and saves gravityBoost whenever the slider moves, the restore included.
+		slider.onValueChange += OnValueChange;
 		slider.sliderValue = PlayerPrefs.GetFloat("gravityBoost", gravityBoost);
 		sliderText.text = "" + PlayerPrefs.GetFloat("gravityBoost", gravityBoost);
-		// OnValueChange below updates and saves gravityBoost whenever the slider moves.
-		slider.onValueChange += OnValueChange;
 		
 	}
 	
@@ -28,8 +28,8 @@ void OnDestroy()
 
 	float OnValueChange(float val)
 	{ 
-	// Rounds to two decimals, e.g. 0.456 -> 45.6 -> 46 -> 0.046 -> 0.46.
-	gravityBoost = (Mathf.Round(val*100f)/1000f)*10f;
+	// Rounds to two decimals, e.g. 0.456 -> 45.6 -> 46 -> 0.46.
+	gravityBoost = Mathf.Round(val*100f)/100f;
 
 PlayerPrefs.SetFloat("gravityBoost", gravityBoost);
 		return gravityBoost;

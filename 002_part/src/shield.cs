@@ -34,7 +34,7 @@ public GameObject[]shieldComponents;
 			}
 		}
 	}
-	void OnCollision2D(Collider2D other)
+	void OnTriggerEnter2D(Collider2D other)
 	{
 			contactCount--;
 		if(contactCount == 3)

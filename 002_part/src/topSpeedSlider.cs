@@ -7,10 +7,10 @@ private float topSpeedBoost;
 	void Start () {
 		
 		slider = this.GetComponent<UISlider>();
+		slider.onValueChange += OnValueChange;
 		// Stored under "maxJetBoost", with 0 when no value is saved yet.
 		slider.sliderValue = PlayerPrefs.GetFloat("maxJetBoost", topSpeedBoost);
 		sliderText.text = "" + PlayerPrefs.GetFloat("maxJetBoost", topSpeedBoost);
-		slider.onValueChange += OnValueChange;
 	}
 	
 	// Update is called once per frame
@@ -24,8 +24,8 @@ private float topSpeedBoost;
 	
 	float OnValueChange(float val)
 	{ 
-	// Same two-decimal rounding, e.g. 0.123 -> 12.3 -> 12 -> 0.012 -> 0.12.
-	topSpeedBoost = (Mathf.Round(val*100f)/1000f)*10f;
+	// Same two-decimal rounding, e.g. 0.123 -> 12.3 -> 12 -> 0.12.
+	topSpeedBoost = Mathf.Round(val*100f)/100f;
 		
 		PlayerPrefs.SetFloat("maxJetBoost", topSpeedBoost);
 		return topSpeedBoost;
