@@ -188,7 +188,7 @@ public static class Host {
 			part.AddComponent<explodeBodyPart>().smallBoom = burst;
 			return part;
 		}).ToArray();
-		man.leImmortals = new[] { Go("jetpack", body, -3, 2) };
+		man.leImmortals = new[] { Go("flame", body, -3, 2) };
 		man.playerExplosion = Explosion("explosion", true);
 		man.explosionSound = Go("explosionSound");
 		AudioSource music = Add<AudioSource>("music");
