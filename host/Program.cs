@@ -69,7 +69,13 @@ public static class Host {
 				Send(w[1], "OnTriggerExit2D", Find("player").GetComponent<Collider2D>());
 				break;
 			case "hit":
-				Send(w[1], "OnCollisionEnter2D", new Collision2D());
+				// Something that hits an object meets its collider, or its trigger.
+				GameObject target = Find(w[1]);
+				Collider2D something = Engine.Prefab(new GameObject("something")).AddComponent<Collider2D>();
+				Engine.Frame(input: () => {
+					target.SendMessage("OnCollisionEnter2D", new Collision2D());
+					target.SendMessage("OnTriggerEnter2D", something);
+				});
 				break;
 			default:
 				throw new ArgumentException("unknown command");
@@ -77,15 +83,9 @@ public static class Host {
 		// The next frame shows what the input did.
 		Engine.Frame();
 	}
-	// Something that hits an object meets its collider, or its trigger.
 	static void Send(string name, string message, object value) {
 		GameObject target = Find(name);
-		Engine.Frame(input: () => {
-			target.SendMessage(message, value);
-			if (value is Collision2D) {
-				target.SendMessage("OnTriggerEnter2D", Engine.Prefab(new GameObject("something")).AddComponent<Collider2D>());
-			}
-		});
+		Engine.Frame(input: () => target.SendMessage(message, value));
 	}
 	static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 	static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);

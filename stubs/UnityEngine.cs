@@ -237,11 +237,12 @@ namespace UnityEngine {
 		public static string loadedLevelName => Engine.levels[loadedLevel];
 		public static void LoadLevel(int index) => Engine.pending = index;
 		public static void LoadLevel(string name) {
-			if (Array.IndexOf(Engine.levels, name) < 0) {
+			int index = Array.IndexOf(Engine.levels, name);
+			if (index < 0) {
 				Debug.Log("Level '" + name + "' is not in the build list");
 			}
 			else {
-				LoadLevel(Array.IndexOf(Engine.levels, name));
+				LoadLevel(index);
 			}
 		}
 		public static void Quit() => Debug.Log("Application.Quit");
