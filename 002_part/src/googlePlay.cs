@@ -21,10 +21,10 @@ private bool countActive = false;
 	if(countActive)
 		{
 			seeTimeKeep +=Time.deltaTime;
-			if (seeTime >= seeTimeKeep) 
+			if (seeTimeKeep >= seeTime) 
 			{
 				loadingScreen.SetActive(false);
-				seeTime = 0f;
+				seeTimeKeep = 0f;
 				countActive = false;
 				
 			}

@@ -38,10 +38,10 @@ public string leaderboardTagInPlayer = "YOUR_LEADERBOARD_ID";
 	if(countActive)
 		{
 			seeTimeKeep +=Time.deltaTime;
-			if (seeTime >= seeTimeKeep) 
+			if (seeTimeKeep >= seeTime) 
 			{
 				loadingScreen1.SetActive(false);
-				seeTime = 0f;
+				seeTimeKeep = 0f;
 				countActive = false;
 				
 			}

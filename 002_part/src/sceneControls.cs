@@ -92,8 +92,8 @@ public bool showGuides = false;
 	}
 	public void speedChange()
 	{
-		// True only at scores of 100, 200 and so on, while pipeSpeed is below 0.1.
-		if(player.playerer.scoreCount%100 ==0 && pipeSpeed < -1f*pipemaxMax && player.playerer.scoreCount >99)
+		// True only at scores of 100, 200 and so on, while pipeSpeed is above pipemaxMax (-0.1).
+		if(player.playerer.scoreCount%100 ==0 && -1f*pipeSpeed < -1f*pipemaxMax && player.playerer.scoreCount >99)
 		{
 			allowIncrease = true;
 		}
