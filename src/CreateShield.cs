@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class CreateShield : MonoBehaviour
+public class CreateShield : MonoBehaviour
 {
 	public GameObject bubbleShield;
 	public Transform player;
@@ -34,6 +34,4 @@ public partial class CreateShield : MonoBehaviour
 			this.audio.Stop();
 		}
 	}
-
-	public virtual void Main() {}
 }

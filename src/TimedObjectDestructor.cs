@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class TimedObjectDestructor : MonoBehaviour
+public class TimedObjectDestructor : MonoBehaviour
 {
 	public float timeOut;
 	public bool detachChildren;
@@ -22,6 +22,4 @@ public partial class TimedObjectDestructor : MonoBehaviour
 		}
 		Object.DestroyObject(this.gameObject);
 	}
-
-	public virtual void Main() {}
 }
