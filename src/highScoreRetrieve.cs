@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class highScoreRetrieve : MonoBehaviour {
 private int highScore; //should match player highScore
-UILabel highScoreFont; 
+UILabel highScoreLabel; 
 
 	// Use this for initialization
 void Awake()
 	{
 		// Label is fetched in Awake so Start can write to it.
-		highScoreFont = this.GetComponent<UILabel>(); //ref
+		highScoreLabel = this.GetComponent<UILabel>(); //ref
 	}
 	
 	void Start () {
 		
 		// Reads the same "highscore" key that player saves, or 0 if none is stored.
 		highScore = PlayerPrefs.GetInt("highscore", highScore);//pass highscore from player, if it exists
-	highScoreFont.text= "Highscore : " + highScore; //display	
+	highScoreLabel.text= "Highscore : " + highScore; //display	
 		
 	}
 	

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class scoreRetrieve : MonoBehaviour {
-UILabel textset;
+UILabel scoreLabel;
 	// Use this for initialization
 	void Start () {
-		textset = this.GetComponent<UILabel>();
+		scoreLabel = this.GetComponent<UILabel>();
 		// Reads player.playerer in Start, so the player must still exist when this label starts.
-		textset.text = "Score : " + player.playerer.scoreCount;
+		scoreLabel.text = "Score : " + player.playerer.scoreCount;
 	}
 	
 	// Update is called once per frame
